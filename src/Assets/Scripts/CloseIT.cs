@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseIT : MonoBehaviour {
+
+	public void Close(){
+		gameObject.SetActive(false);
+	}
+}
