@@ -34,6 +34,7 @@ public class LevelManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Application.targetFrameRate = 40;
+		Time.timeScale = 1;
 		if(m_instance == null){
 			m_instance = this;
 		}

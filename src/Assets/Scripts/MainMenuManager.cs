@@ -340,6 +340,7 @@ public class MainMenuManager : MonoBehaviour {
 	
 	public void ShowRewardedVideo()
 	{
+		UIData._Instance.ShowAdXX(this.buyVideobuyReward);
 			}
 
 }

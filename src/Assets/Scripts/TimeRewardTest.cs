@@ -47,7 +47,7 @@ public class TimeRewardTest : MonoBehaviour {
 	void unlockReward(){
 		int[] rewardCash = {500, 600, 700, 800, 900, 1000, 1500};
 		int rewardsTaken = PlayerPrefs.GetInt("totalRewardGet");
-		if(rewardsTaken >= 0 && rewardsTaken < rewardCash.Length && result >= rewardsTaken){
+		if(rewardsTaken >= 0 && rewardsTaken < rewardCash.Length && result >= Math.Min(rewardsTaken, 1)){
 			PlayerPrefs.SetInt("totalRewardGet", rewardsTaken + 1);
 			PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
 			int totalCash = PlayerPrefs.GetInt("TotalCash");
