@@ -96,16 +96,20 @@ public static class Host {
 		m.Invoke(c, t == null ? null : new[] { a });
 	}
 
-	// What the player sees: each object shown or hidden, each text, slider value and button's usable state.
+	// What the player sees and hears: each object shown or hidden and its position, each text, slider value, sound and button's usable state.
 	static Dictionary<string, string> State() {
 		Dictionary<string, string> s = new Dictionary<string, string>();
 		foreach (GameObject g in Engine.objects) {
 			s[g.name] = g.activeSelf ? "shown" : "hidden";
+			s[g.name + " position"] = g.transform.position.ToString();
 			if (g.GetComponent<Text>() is Text t) {
 				s[g.name + " text"] = t.text;
 			}
 			if (g.GetComponent<Slider>() is Slider sl) {
 				s[g.name + " value"] = sl.value.ToString(CultureInfo.InvariantCulture);
+			}
+			if (g.GetComponent<AudioSource>() is AudioSource a) {
+				s[g.name + " playing"] = a.isPlaying.ToString();
 			}
 			if (g.GetComponent<Button>() is Button b) {
 				s[g.name + " usable"] = b.interactable.ToString();

@@ -95,6 +95,9 @@ namespace UnityEngine {
 			this.x = x; this.y = y; this.z = z;
 		}
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+		public override string ToString() {
+			return "(" + x + ", " + y + ", " + z + ")";
+		}
 		public static Vector3 operator *(Vector3 v, float f) {
 			return new Vector3(v.x * f, v.y * f, v.z * f);
 		}
