@@ -91,8 +91,8 @@ public static class Scenes {
 		l.LevelPanels = new[] { Go("PausePanel", false), Go("FailedPanel", false), Go("CompletePanel", false), Go("ControlsPanel"), Go("MenuBackground", false), Go("GamePanel"), Go("HUD") };
 		l.LevelPanels[3].AddComponent<AudioSource>();
 		l.LevelPanels[5].AddComponent<AudioSource>();
-		l.m_levels = new Level[2];
-		for (int i = 0; i < 2; i++) {
+		l.m_levels = new Level[20];
+		for (int i = 0; i < 20; i++) {
 			l.m_levels[i] = new Level { No_of_Enemies = 2, Player_Postion = Go("StartPoint" + i).transform, Level_Object = Go("Level" + i, false) };
 			l.m_levels[i].Player_Postion.position = new Vector3(10 * i, 0, 5);
 		}
@@ -108,7 +108,7 @@ public static class Scenes {
 		l.Logic = Go("Logic", false);
 		l.MissionStatement = Go("MissionStatement");
 		l.MissionText = Add<Text>("MissionText");
-		l.Missions = new[] { "", "Kill the enemies and take the documents" };
+		l.Missions = Enumerable.Range(0, 20).Select(i => "Mission " + i + ": kill the enemies and take the documents").ToArray();
 		l.RevivePanel = Go("RevivePanel", false);
 		l.restartpanel = Go("RestartPanel", false);
 		l.mainpanel = Go("HomePanel", false);

@@ -8,7 +8,7 @@ public class MissionTests : GameTest {
 		ToMission();
 		Assert.True(Shown("Player") && Shown("Level1") && Shown("Environment"));
 		Assert.Equal(10, Host.Find("Player").transform.position.x);
-		Assert.Equal("Kill the enemies and take the documents", TextOf("MissionText"));
+		Assert.Equal("Mission 1: kill the enemies and take the documents", TextOf("MissionText"));
 		Assert.Equal("30/90", TextOf("BulletText"));
 		Do("wait 2");
 		Assert.Equal("2", TextOf("TimerText"));
@@ -51,6 +51,9 @@ public class MissionTests : GameTest {
 		Do("LevelManager.NextBtnFun");
 		Assert.Equal(2, Pref("SelectedLevel"));
 		Assert.False(Shown("CompletePanel"));
+		Assert.True(Shown("Level2") && !Shown("Level1"));
+		Assert.Equal(20, Host.Find("Player").transform.position.x);
+		Assert.StartsWith("Mission 2:", TextOf("MissionText"));
 	}
 
 	// A win needs every enemy killed, and never lowers LevelUnlocked.

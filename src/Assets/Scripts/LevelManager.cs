@@ -38,7 +38,7 @@ public class LevelManager : MonoBehaviour {
 		if(m_instance == null){
 			m_instance = this;
 		}
-		m_CurrentSelectedLevel = 1;
+		m_CurrentSelectedLevel = PlayerPrefs.GetInt("SelectedLevel");
 		LoadSpecificLevel(PlayerPrefs.GetInt("SelectedLevel"));
 		MissionText.text = Missions[m_CurrentSelectedLevel];
 		InvokeRepeating("TimerTick",1f,1f);
