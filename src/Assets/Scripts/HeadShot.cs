@@ -1,18 +1,18 @@
 using UnityEngine;
 
 public class HeadShot : MonoBehaviour {
-	GameObject plyer;
+	GameObject player;
 	public int speed;
 	// Use this for initialization
 	void Start () {
-		plyer = GameObject.FindGameObjectWithTag("Player");
+		player = GameObject.FindGameObjectWithTag("Player");
 		Destroy(gameObject, 0.7f);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(plyer != null){
-			transform.LookAt(plyer.transform);
+		if(player != null){
+			transform.LookAt(player.transform);
 		}
 		transform.Translate(Vector3.up * Time.deltaTime * speed);
 	}
